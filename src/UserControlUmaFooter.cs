@@ -22,9 +22,10 @@ namespace OddsTrendVisualizer
 
         public UserControlUmaFooter(UserControlUmaList parent, bool isUpdate)
         {
+            // Set before InitializeComponent: auto-scaling there can raise SizeChanged, which reads it.
+            this.m_Parent = parent;
             this.InitializeComponent();
 
-            this.m_Parent = parent;
             this.IsUpdate = isUpdate;
             this.chkAllSelect.Checked = CurrentApp.AllSelect;
 
@@ -34,6 +35,8 @@ namespace OddsTrendVisualizer
             // With the minimum above, the negated scroll value is the timeline offset: 20
             // snapshots and 4 visible slots give a range of -16 to 0, so offsets 0 to 16.
             this.hScrollBar1.Maximum = 0;
+            // Mono pulls Value below Maximum while LargeChange exceeds the range; start at offset 0.
+            this.hScrollBar1.Value = 0;
         }
 
         private void UserControlUmaFooter_Load(object sender, EventArgs e)

@@ -257,7 +257,7 @@ namespace OddsTrendVisualizer
             var sortedList = this.GetUmaPanelList();
             // The key follows the current graph kind, so this column can give a different order
             // after the graph kind changes.
-            if (CurrentApp.GraphKind == GraphKind.EarlyMorningDiff)
+            if (CurrentApp.GraphKind == GraphKind.Odds)
             {
                 sortedList.Sort(new Comparison<UserControlUmaPanel>(
                     delegate(UserControlUmaPanel a, UserControlUmaPanel b)

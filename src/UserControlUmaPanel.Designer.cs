@@ -65,7 +65,7 @@ namespace OddsTrendVisualizer
             this.lblChaku.ForeColor = System.Drawing.Color.White;
             this.lblChaku.Location = new System.Drawing.Point(515, 8);
             this.lblChaku.Name = "lblChaku";
-            this.lblChaku.Size = new System.Drawing.Size(28, 14);
+            this.lblChaku.Size = new System.Drawing.Size(28, 16);
             this.lblChaku.TabIndex = 5;
             this.lblChaku.Text = "18";
             this.lblChaku.TextAlign = System.Drawing.ContentAlignment.TopRight;
@@ -87,7 +87,7 @@ namespace OddsTrendVisualizer
             this.lblDiff.ForeColor = System.Drawing.Color.White;
             this.lblDiff.Location = new System.Drawing.Point(465, 8);
             this.lblDiff.Name = "lblDiff";
-            this.lblDiff.Size = new System.Drawing.Size(50, 14);
+            this.lblDiff.Size = new System.Drawing.Size(50, 16);
             this.lblDiff.TabIndex = 7;
             this.lblDiff.Text = "0.0";
             this.lblDiff.TextAlign = System.Drawing.ContentAlignment.TopRight;
