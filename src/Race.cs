@@ -142,7 +142,7 @@ namespace OddsTrendVisualizer
                     continue;
                 }
                 var o1 = new JVData_Struct_C.CJV_O1_ODDS_TANFUKUWAKU(ref buff);
-                DateTime time = DateTime.ParseExact(this.RaceKey.Substring(0, 4) + o1.HappyoTime, "yyyyMMddHHmm", CultureInfo.InvariantCulture);
+                DateTime time = DateTime.ParseExact(o1.RaceID.Substring(0, 4) + o1.HappyoTime, "yyyyMMddHHmm", CultureInfo.InvariantCulture);
                 foreach (var uma in this.UmaList)
                 {
                     var info = o1.OddsTansyoInfo[uma.Umaban - 1];
