@@ -177,7 +177,7 @@ namespace OddsTrendVisualizer
             // lblDebugDate
             // 
             this.lblDebugDate.AutoSize = true;
-            this.lblDebugDate.Location = new System.Drawing.Point(686, 11);
+            this.lblDebugDate.Location = new System.Drawing.Point(698, 11);
             this.lblDebugDate.Name = "lblDebugDate";
             this.lblDebugDate.Size = new System.Drawing.Size(29, 12);
             this.lblDebugDate.TabIndex = 9;
@@ -185,7 +185,7 @@ namespace OddsTrendVisualizer
             // 
             // txtDebugDate
             // 
-            this.txtDebugDate.Location = new System.Drawing.Point(714, 8);
+            this.txtDebugDate.Location = new System.Drawing.Point(726, 8);
             this.txtDebugDate.Name = "txtDebugDate";
             this.txtDebugDate.Size = new System.Drawing.Size(110, 19);
             this.txtDebugDate.TabIndex = 10;
