@@ -492,7 +492,7 @@ namespace OddsTrendVisualizer
             // becomes "12.3". Stripping the leading zeros of "000x" leaves ".x", which
             // double.Parse still accepts.
             string strOdds = Regex.Replace(odds.Substring(0, 3), "^0+", "") + "." + odds.Substring(3);
-            if (!this.isInvalidOdds(strOdds))
+            if (!this.isInvalidOdds(odds))
             {
                 this.Odds = double.Parse(strOdds);
             }
@@ -656,7 +656,7 @@ namespace OddsTrendVisualizer
             // When addDecimalPoint is false the string must already be a decimal number.
             // Percentage is not set on the snapshot here.
             string buf = addDecimalPoint ?  Regex.Replace(odds.Substring(0, 3), "^0+", "") + "." + odds.Substring(3) : odds;
-            data.Odds = !isInvalidOdds(buf) ? double.Parse(buf) : double.MaxValue;
+            data.Odds = !isInvalidOdds(odds) ? double.Parse(buf) : double.MaxValue;
             int ninkiValue;
             data.Ninki = int.TryParse(ninki, out ninkiValue) ? ninkiValue : 99999;
             // Inserting at the front keeps the newest snapshot at index 0, which Newest and the

@@ -80,8 +80,9 @@ namespace OddsTrendVisualizer
             area.AxisX.MajorGrid.LineColor = Color.White;
             area.AxisX.MajorGrid.LineColor = Color.Gray;
             area.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dot;
-            // Days matches the OLE Automation date unit that ToOADate produces for the X values.
-            area.AxisX.IntervalType = DateTimeIntervalType.Days;
+            // Auto lets the chart pick minutes or hours to suit the timeline's span for the HH:mm
+            // labels.
+            area.AxisX.IntervalType = DateTimeIntervalType.Auto;
             area.AxisX.LabelStyle.Format = "HH:mm";
             area.AxisX.Minimum = min.ToOADate();
             //

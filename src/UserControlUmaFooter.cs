@@ -72,7 +72,8 @@ namespace OddsTrendVisualizer
                     break;
             }
 
-            this.m_Parent.SetTimeLineOffset(-this.hScrollBar1.Value);
+            // Value takes NewValue only after this event, so the offset is read from NewValue.
+            this.m_Parent.SetTimeLineOffset(-e.NewValue);
             this.m_Parent.DrawGraph();
         }
 

@@ -58,7 +58,10 @@ namespace OddsTrendVisualizer
             this.pictTimeLine.Image = this.TimeLineImage;
             using (var g = Graphics.FromImage(this.TimeLineImage))
             {
-                g.FillRectangle(new SolidBrush(this.BackColor), 0, 0, this.pictTimeLine.Width, this.pictTimeLine.Height);
+                using (var brush = new SolidBrush(this.BackColor))
+                {
+                    g.FillRectangle(brush, 0, 0, this.pictTimeLine.Width, this.pictTimeLine.Height);
+                }
                 // Runs while any part of a slot is visible, so the leftmost slot may be cut off: a
                 // 230-pixel box has slots at 179, 129, 79, 29 and -21, five offsets.
                 while (startPoint + unitWD > 0)
@@ -74,6 +77,7 @@ namespace OddsTrendVisualizer
                         var flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
 
                         TextRenderer.DrawText(g, str, font, rectangle, color, flags);
+                        font.Dispose();
                     }
 
                     offset++;
@@ -99,7 +103,9 @@ namespace OddsTrendVisualizer
                 if (control is Label)
                 {
                     var lbl = (Label)control;
+                    var oldFont = lbl.Font;
                     lbl.Font = new Font(lbl.Font, FontStyle.Regular);
+                    oldFont.Dispose();
                     lbl.ForeColor = Color.White;
                 }
             }
@@ -107,7 +113,9 @@ namespace OddsTrendVisualizer
             if (sender is Label)
             {
                 var label = (Label)sender;
+                var oldFont = label.Font;
                 label.Font = new Font(label.Font, FontStyle.Bold);
+                oldFont.Dispose();
                 label.ForeColor = Color.LightBlue;
             }
 

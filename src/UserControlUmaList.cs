@@ -54,7 +54,14 @@ namespace OddsTrendVisualizer
 
         public void Clear()
         {
+            // The removed children are disposed, so their window handles and GDI resources are
+            // released.
+            var removed = this.Controls.Cast<Control>().ToArray();
             this.Controls.Clear();
+            foreach (var control in removed)
+            {
+                control.Dispose();
+            }
         }
 
         public void ResetSortSettings()
@@ -75,13 +82,13 @@ namespace OddsTrendVisualizer
             var selectUmabans = new int[0];
             var allSelectStatus = false;
             // Checks and the select-all button state exist only in the child controls, so they
-            // must be read before Controls.Clear removes them.
+            // must be read before Clear removes them.
             if (isUpdate)
             {
                 selectUmabans = this.GetSelectedUmabans();
                 allSelectStatus = this.GetAllSelectStatus();
             }
-            this.Controls.Clear();
+            this.Clear();
             this.TimeLineNum = 0;
             this.TimeLineOffset = 0;
 

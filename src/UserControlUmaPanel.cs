@@ -77,12 +77,15 @@ namespace OddsTrendVisualizer
             // 馬番
             Color back, front;
             Common.GetWakuColor(uma.Wakuban, out back, out front);
-            Pen p = new Pen(Color.White);
+            Pen p = Pens.White;
 
             Rectangle umabanRect = new Rectangle(28, 4, 24, 22);
             // The number's text box sits 2 px right of the filled frame.
             Rectangle umabanRect2 = new Rectangle(30, 4, 24, 22);
-            e.Graphics.FillRectangle(new SolidBrush(back), umabanRect);
+            using (var brush = new SolidBrush(back))
+            {
+                e.Graphics.FillRectangle(brush, umabanRect);
+            }
             e.Graphics.DrawRectangle(p, umabanRect);
             Font f = new Font("MS Gothic", 10, FontStyle.Bold); // 馬番用フォント
             TextFormatFlags flags = TextFormatFlags.Default;
@@ -93,6 +96,7 @@ namespace OddsTrendVisualizer
                 umabanRect2, 
                 front, 
                 flags);
+            f.Dispose();
 
             // グラフ
             DrawTimeLineOdds(m_Parent.TimeLineOffset);
@@ -214,7 +218,7 @@ namespace OddsTrendVisualizer
 
             using (Graphics bitmapGraphics = Graphics.FromImage(TimeLineImage))
             {
-                bitmapGraphics.FillRectangle(new SolidBrush(Color.Black), 0, 0, pictTimeLine.Width, pictTimeLine.Height);
+                bitmapGraphics.FillRectangle(Brushes.Black, 0, 0, pictTimeLine.Width, pictTimeLine.Height);
 
                 // Cells run right to left, one per history entry starting at offset, each 50 px
                 // wide. The loop stops when entries run out or a cell would lie wholly off the
@@ -288,11 +292,14 @@ namespace OddsTrendVisualizer
                     }
 
                     // 表示自体行数を超えておらず、１件目の有効な情報だけは取得できているので
-                    bitmapGraphics.FillRectangle(new SolidBrush(lineColor),
-                        EndPointY,
-                        offsetY,
-                        width,
-                        offsetX);
+                    using (var brush = new SolidBrush(lineColor))
+                    {
+                        bitmapGraphics.FillRectangle(brush,
+                            EndPointY,
+                            offsetY,
+                            width,
+                            offsetX);
+                    }
 
                     // 枠線を引く
                     bitmapGraphics.DrawRectangle(Pens.White,
@@ -310,6 +317,7 @@ namespace OddsTrendVisualizer
                     Color textColor = this.Uma.IsTorikeshi ? Color.Gray : Color.Black;
                     TextFormatFlags flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
                     TextRenderer.DrawText(bitmapGraphics, str ?? "", f, rect, textColor, flags); // str が null参照だった
+                    f.Dispose();
 
                     // 差分
                     if (offset < this.Uma.TimeLineHistory.Count - 1
@@ -406,10 +414,11 @@ namespace OddsTrendVisualizer
         public void ClearSelect()
         {
             using (Graphics graphic = this.CreateGraphics())
+            using (Pen pen = new Pen(this.BackColor))
             {
                 // Erases the frame by drawing it in the current back colour, which is silver when
                 // IsTorikeshi is set.
-                graphic.DrawRectangle(new Pen(this.BackColor), 0, 0, this.Width - 1, this.Height - 1);
+                graphic.DrawRectangle(pen, 0, 0, this.Width - 1, this.Height - 1);
             }
         }
 

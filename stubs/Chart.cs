@@ -11,7 +11,7 @@ using System.Drawing;
 namespace System.Windows.Forms.DataVisualization.Charting
 {
     public enum ChartDashStyle { Dot, Solid }
-    public enum DateTimeIntervalType { Days }
+    public enum DateTimeIntervalType { Auto }
     public enum AxisEnabled { True }
     public enum Docking { Left }
     public enum SeriesChartType { Column, Line }

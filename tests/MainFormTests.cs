@@ -126,7 +126,6 @@ namespace OddsTrendVisualizer.Tests
             var scrollBar = (HScrollBar)footer.Controls.Find("hScrollBar1", false)[0];
             int before = this.List.StartOffset;
             Assert.Equal(0, scrollBar.Value);
-            scrollBar.Value = -2;
             typeof(UserControlUmaFooter).GetMethod("hScrollBar1_Scroll", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(footer, new object[] { scrollBar, new ScrollEventArgs(ScrollEventType.SmallDecrement, -2) });
             Application.DoEvents();
@@ -138,12 +137,15 @@ namespace OddsTrendVisualizer.Tests
         }
 
         [Fact]
-        public void UpdateKeepsTheChecks()
+        public void UpdateKeepsTheChecksAndDisposesTheOldRows()
         {
             this.OpenRace("01");
             this.List.SetCheckedByUmabans(new[] { 2, 7 });
+            var oldPanels = this.List.GetUmaPanelList();
 
             this.Find<Button>("btnUpdate").PerformClick();
+
+            Assert.All(oldPanels, p => Assert.True(p.IsDisposed));
 
             Assert.Equal(new[] { 2, 7 }, this.List.GetSelectedUmabans());
             Assert.Equal(3, this.Chart.Series.Count);

@@ -18,6 +18,7 @@ namespace OddsTrendVisualizer.Tests
         [InlineData("0000", "08", 0.0, 8, false, "----")]
         [InlineData("----", "--", double.MaxValue, 99999, true, "----")]
         [InlineData("****", "**", double.MaxValue, 99999, true, "----")]
+        [InlineData("    ", "  ", double.MaxValue, 99999, true, "----")]
         public void OddsFieldForms(string odds, string ninki, double value, int rank, bool scratched, string display)
         {
             Uma uma = NewUma();
