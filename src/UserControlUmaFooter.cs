@@ -16,7 +16,7 @@ namespace OddsTrendVisualizer
         private int DispNum
         {
             get {
-                return hScrollBar1.Width / 50;
+                return hScrollBar1.Width / Common.TimeLineOddsWidth;
             }
         }
 

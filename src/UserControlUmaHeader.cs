@@ -41,7 +41,7 @@ namespace OddsTrendVisualizer
 
         private void DrawTimeLineOdds(int offset)
         {
-            int unitWD = 50;
+            int unitWD = Common.TimeLineOddsWidth;
 
             // Slots run right to left, 50 pixels each, starting flush with the right edge; the
             // rightmost shows the given offset and each slot to its left shows the next offset.

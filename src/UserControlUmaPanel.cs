@@ -196,7 +196,7 @@ namespace OddsTrendVisualizer
         private void DrawTimeLineOdds(int offset)
         {
             // 1行あたりの幅
-            int width = 50;
+            int width = Common.TimeLineOddsWidth;
 
             // 描画開始位置
             int EndPointY = pictTimeLine.Width - width - 1;
