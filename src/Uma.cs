@@ -426,7 +426,7 @@ namespace OddsTrendVisualizer
                 // Non-positive finishing positions sort after every real one.
                 if (this.KakuteiJyuni <= 0)
                 {
-                    return 100;
+                    return (int)Chakujun.Mikakutei;
                 }
                 else
                 {
@@ -610,9 +610,9 @@ namespace OddsTrendVisualizer
             }
             else
             {
-                // A non-positive finishing position is stored as 1000 so the chart labels the
-                // runner as "-着" (the >= 100 branch).
-                this.KakuteiJyuni = 1000;
+                // A non-positive finishing position is stored as Chakujun.Torikeshi (1000) so the
+                // chart labels the runner as "-着" (the >= Chakujun.Mikakutei branch).
+                this.KakuteiJyuni = (int)Chakujun.Torikeshi;
             }
         }
         /// <summary>

@@ -248,9 +248,9 @@ namespace OddsTrendVisualizer
             //着順も記載する
             if (uma.KakuteiJyuni != 0)
             {
-                // Finishing positions of 100 or more are the 1000 marker set by SetSE and are
-                // shown as "-着".
-                if (uma.KakuteiJyuni < 100)
+                // Finishing positions from Chakujun.Mikakutei up are the Chakujun.Torikeshi marker
+                // set by SetSE and are shown as "-着".
+                if (uma.KakuteiJyuni < (int)Chakujun.Mikakutei)
                 {
                     series.Name = string.Format("{0}  {1}着", series.Name, uma.KakuteiJyuni);
                 }

@@ -173,9 +173,9 @@ namespace OddsTrendVisualizer
             {
                 lblChaku.Text = "";
             }
-            else if (uma.KakuteiJyuni < 100) // 着外でもない場合
+            else if (uma.KakuteiJyuni < (int)Chakujun.Mikakutei) // 着外でもない場合
             {
-                // Places 1 to 99 print as numbers; 100 or more print as "-".
+                // Places below Chakujun.Mikakutei print as numbers; the rest print as "-".
                 lblChaku.Text = uma.KakuteiJyuni.ToString();
             }
             else
