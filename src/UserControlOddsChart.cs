@@ -210,8 +210,8 @@ namespace OddsTrendVisualizer
         public void DrawOddsGraph(Uma uma, DateTime min)
         {
             Color oddsColor = default(Color);
-            Color backColor = default(Color);
-            Common.GetWakuColor(uma.Wakuban, out oddsColor, out backColor);
+            Color fontColor = default(Color);
+            Common.GetWakuColor(uma.Wakuban, out oddsColor, out fontColor);
             // A black line would not be visible on the black background.
             if (oddsColor == Color.Black)
             {

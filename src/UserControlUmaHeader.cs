@@ -48,7 +48,7 @@ namespace OddsTrendVisualizer
             int startPoint = pictTimeLine.Width - unitWD - 1;
 
             int paddingH = 2;
-            int heigth = pictTimeLine.Height - (paddingH * 2);
+            int height = pictTimeLine.Height - (paddingH * 2);
 
             // The old bitmap is disposed, and the picture box is pointed at the new one before the
             // next paint.
@@ -72,7 +72,7 @@ namespace OddsTrendVisualizer
                     {
                         var str = time.ToString("HH:mm");
                         var font = new Font("MS Gothic", 10);
-                        var rectangle = new Rectangle(startPoint, paddingH + 2, unitWD, heigth);
+                        var rectangle = new Rectangle(startPoint, paddingH + 2, unitWD, height);
                         var color = Color.White;
                         var flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
 

@@ -23,11 +23,11 @@ namespace OddsTrendVisualizer
         {
             get
             {
-                foreach (var controler in this.Controls)
+                foreach (var control in this.Controls)
                 {
-                    if (controler is UserControlUmaHeader)
+                    if (control is UserControlUmaHeader)
                     {
-                        return ((UserControlUmaHeader)controler).StartOffset;
+                        return ((UserControlUmaHeader)control).StartOffset;
                     }
                 }
                 return 0;

@@ -199,11 +199,11 @@ namespace OddsTrendVisualizer
             int width = Common.TimeLineOddsWidth;
 
             // 描画開始位置
-            int EndPointY = pictTimeLine.Width - width - 1;
+            int startPoint = pictTimeLine.Width - width - 1;
             int offsetY = 4;
-            // Used as the cell height: the strip height less a 4 px margin top and bottom, so 28 -
+            // The cell height: the strip height less a 4 px margin top and bottom, so 28 -
             // 8 = 20.
-            int offsetX = pictTimeLine.Height - offsetY * 2;
+            int height = pictTimeLine.Height - offsetY * 2;
 
             // オッズ画像初期化
             ImageDispose();
@@ -225,8 +225,8 @@ namespace OddsTrendVisualizer
                 // left edge: for a 230 px strip cells start at x = 179, 129, 79, 29 and -21, so
                 // five are drawn and the last is clipped.
                 for (; offset < this.Uma.TimeLineHistory.Count  // 前に表示しているデータが全部表示し終わったなら
-                    && (EndPointY + width) > 0; // おっかけっこスタイルになって、つながりますよ。っていう一番前（左端）
-                    offset++, EndPointY -= width) // 表示行数を超えておらず
+                    && (startPoint + width) > 0; // おっかけっこスタイルになって、つながりますよ。っていう一番前（左端）
+                    offset++, startPoint -= width) // 表示行数を超えておらず
                 {
                     // 方向判定
                     Color lineColor = Color.Silver;
@@ -295,25 +295,25 @@ namespace OddsTrendVisualizer
                     using (var brush = new SolidBrush(lineColor))
                     {
                         bitmapGraphics.FillRectangle(brush,
-                            EndPointY,
+                            startPoint,
                             offsetY,
                             width,
-                            offsetX);
+                            height);
                     }
 
                     // 枠線を引く
                     bitmapGraphics.DrawRectangle(Pens.White,
-                        EndPointY,
+                        startPoint,
                         offsetY,
                         width,
-                        offsetX);
+                        height);
 
                     // 表示値
                     String str = GetDrawData(offset);
 
                     // 文字描画
                     Font f = new Font("MS Gothic", 10f);
-                    Rectangle rect = new Rectangle(EndPointY, offsetY + 1, width, offsetX);
+                    Rectangle rect = new Rectangle(startPoint, offsetY + 1, width, height);
                     Color textColor = this.Uma.IsTorikeshi ? Color.Gray : Color.Black;
                     TextFormatFlags flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
                     TextRenderer.DrawText(bitmapGraphics, str ?? "", f, rect, textColor, flags); // str が null参照だった
@@ -327,7 +327,7 @@ namespace OddsTrendVisualizer
                         // Set when DiffTime lies between this entry and the older one. A later,
                         // more leftward match overwrites it, for example when DiffTime equals a
                         // boundary shared by two cells.
-                        DiffPos = EndPointY;
+                        DiffPos = startPoint;
                     }
 
                     // 発走
@@ -335,7 +335,7 @@ namespace OddsTrendVisualizer
                         && !this.Uma.IsTorikeshi
                         && (this.Uma.TimeLineHistory[offset + 1].Time <= this.Uma.HassouTime && this.Uma.HassouTime <= this.Uma.TimeLineHistory[offset].Time))
                     {
-                        HassouPos = EndPointY;
+                        HassouPos = startPoint;
                     }
                 }
 
