@@ -12,10 +12,10 @@ namespace OddsTrendVisualizer
     /// </summary>
     class CurrentApp
     {
-        /// <summary>オッズ偶数用タイマーの色</summary>
-        public static Color OddsColor1 = Color.Pink;
-        /// <summary>オッズ奇数用タイマーの色</summary>
-        public static Color OddsColor2 = Color.LightBlue;
+        /// <summary>人気が上がった時のタイムラインの色</summary>
+        public static Color NinkiUpColor = Color.Pink;
+        /// <summary>人気が下がった時のタイムラインの色</summary>
+        public static Color NinkiDownColor = Color.LightBlue;
 
         /// <summary>アプリケーション名</summary>
         public static string Name

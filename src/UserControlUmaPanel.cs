@@ -231,10 +231,10 @@ namespace OddsTrendVisualizer
                     // 方向判定
                     Color lineColor = Color.Silver;
                     // The last drawn entry has no older neighbour, so it stays silver. Each entry
-                    // is compared with the one at offset + 1. OddsColor1 marks a move toward more
-                    // popular in all three kinds (lower odds, higher share, smaller rank number)
-                    // and OddsColor2 the opposite. This holds given that Time falls as the index
-                    // grows, which the marker tests below also rely on.
+                    // is compared with the one at offset + 1. NinkiUpColor marks a move toward
+                    // more popular in all three kinds (lower odds, higher share, smaller rank
+                    // number) and NinkiDownColor the opposite. This holds given that Time falls as
+                    // the index grows, which the marker tests below also rely on.
                     if (offset < this.Uma.TimeLineHistory.Count - 1)
                     {
                         if (CurrentApp.GraphKind == GraphKind.Odds)
@@ -244,11 +244,11 @@ namespace OddsTrendVisualizer
                             // When IsTorikeshi is set the cell is always silver.
                             if (!this.Uma.IsTorikeshi && prev < next)
                             {
-                                lineColor = CurrentApp.OddsColor1;
+                                lineColor = CurrentApp.NinkiUpColor;
                             }
                             else if (!this.Uma.IsTorikeshi && prev > next)
                             {
-                                lineColor = CurrentApp.OddsColor2;
+                                lineColor = CurrentApp.NinkiDownColor;
                             }
                             else
                             {
@@ -261,11 +261,11 @@ namespace OddsTrendVisualizer
                             var next = this.Uma.TimeLineHistory[offset + 1].Percentage;
                             if (!this.Uma.IsTorikeshi && prev > next)
                             {
-                                lineColor = CurrentApp.OddsColor1;
+                                lineColor = CurrentApp.NinkiUpColor;
                             }
                             else if (!this.Uma.IsTorikeshi && prev < next)
                             {
-                                lineColor = CurrentApp.OddsColor2;
+                                lineColor = CurrentApp.NinkiDownColor;
                             }
                             else
                             {
@@ -278,11 +278,11 @@ namespace OddsTrendVisualizer
                             var next = this.Uma.TimeLineHistory[offset + 1].Ninki;
                             if (!this.Uma.IsTorikeshi && prev < next)
                             {
-                                lineColor = CurrentApp.OddsColor1;
+                                lineColor = CurrentApp.NinkiUpColor;
                             }
                             else if (!this.Uma.IsTorikeshi && prev > next)
                             {
-                                lineColor = CurrentApp.OddsColor2;
+                                lineColor = CurrentApp.NinkiDownColor;
                             }
                             else
                             {
