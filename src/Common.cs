@@ -85,8 +85,7 @@ namespace OddsTrendVisualizer
             try
             {
                 //整数に変換
-                var ret = int.Parse(str);
-                return ret;
+                return int.Parse(str);
             }
             catch
             {
@@ -223,7 +222,7 @@ namespace OddsTrendVisualizer
                 // array.
                 if(value < Orders.Length)
                 {
-                    Orders[value] = Orders[value] == false ? true : false;
+                    Orders[value] = !Orders[value];
                 }
             }
         }
@@ -243,7 +242,7 @@ namespace OddsTrendVisualizer
             ListViewItem ly = (ListViewItem)oy;
 
             // 逆&固定対応
-            if(Orders[m_Column] == false && !AlwaysAscending)
+            if(!Orders[m_Column] && !AlwaysAscending)
             {
                 // The operands are swapped to give descending order. Comparison is by text, so
                 // "10" sorts before "9".

@@ -60,9 +60,9 @@ namespace OddsTrendVisualizer
                 Uma uma = race.UmaList.Find(u => u.Umaban == umaban);
                 if (uma != null && !uma.IsTorikeshi)
                 {
-                    double oddsMaxInner = 1.1;
-                    double percentMaxInner = 0;
-                    int ninkiMaxInner = 1;
+                    double oddsMaxInner;
+                    double percentMaxInner;
+                    int ninkiMaxInner;
                     uma.GetTimeLineOddsMax(min, out oddsMaxInner, out percentMaxInner, out ninkiMaxInner);
                     oddsMax = oddsMaxInner > oddsMax ? oddsMaxInner : oddsMax;
                     percentMax = percentMaxInner > percentMax ? percentMaxInner : percentMax;
@@ -77,7 +77,6 @@ namespace OddsTrendVisualizer
             //
             area.AxisX.LabelStyle.ForeColor = Color.White;
             area.AxisX.LineColor = Color.White;
-            area.AxisX.MajorGrid.LineColor = Color.White;
             area.AxisX.MajorGrid.LineColor = Color.Gray;
             area.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dot;
             // Auto lets the chart pick minutes or hours to suit the timeline's span for the HH:mm
@@ -98,7 +97,6 @@ namespace OddsTrendVisualizer
             //単勝オッズ・推定支持率・人気
             //
             area.AxisY2.LabelStyle.ForeColor = Color.White;
-            area.AxisY2.LineColor = Color.White;
             area.AxisY2.LineColor = Color.White;
             area.AxisY2.MajorGrid.LineColor = Color.Gray;
             area.AxisY2.MajorGrid.LineDashStyle = ChartDashStyle.Dot;
@@ -209,8 +207,8 @@ namespace OddsTrendVisualizer
         }
         public void DrawOddsGraph(Uma uma, DateTime min)
         {
-            Color oddsColor = default(Color);
-            Color fontColor = default(Color);
+            Color oddsColor;
+            Color fontColor;
             Common.GetWakuColor(uma.Wakuban, out oddsColor, out fontColor);
             // A black line would not be visible on the black background.
             if (oddsColor == Color.Black)
@@ -314,7 +312,7 @@ namespace OddsTrendVisualizer
                         yValue = dataPoint.YValues[0].ToString("F0") + "番人気";
                     }
                     toolTip1.Show(seriesName + Environment.NewLine
-                        + string.Format("{0}", xValue) + Environment.NewLine
+                        + xValue.ToString() + Environment.NewLine
                         + yValue,
                         this.chartOdds, e.X + 15, e.Y - 15);
                 }
@@ -341,8 +339,6 @@ namespace OddsTrendVisualizer
                     HitTestResult result = chartOdds.HitTest(e.X, e.Y);
                     if (result.ChartElementType == ChartElementType.DataPoint)
                     {
-                        DataPoint dataPoint = result.Series.Points[result.PointIndex];
-                        string seriesName = result.Series.Name;
                         // Hitting a point on the volume series has a null Tag, so the cast throws
                         // and the menu is not shown.
                         ClickedUmaban = (int)result.Series.Tag;

@@ -40,7 +40,7 @@ namespace OddsTrendVisualizer
             InitializeComponent();
 
             // チェックボックスは取り消し馬は選択できないように
-            chkSelect.Enabled = (this.Uma.IsTorikeshi == false);
+            chkSelect.Enabled = !this.Uma.IsTorikeshi;
 
             // Direct children forward their clicks, so a click anywhere on the row selects it.
             foreach (Control ctrl in this.Controls)
@@ -77,7 +77,6 @@ namespace OddsTrendVisualizer
             // 馬番
             Color back, front;
             Common.GetWakuColor(uma.Wakuban, out back, out front);
-            Pen p = Pens.White;
 
             Rectangle umabanRect = new Rectangle(28, 4, 24, 22);
             // The number's text box sits 2 px right of the filled frame.
@@ -86,10 +85,9 @@ namespace OddsTrendVisualizer
             {
                 e.Graphics.FillRectangle(brush, umabanRect);
             }
-            e.Graphics.DrawRectangle(p, umabanRect);
+            e.Graphics.DrawRectangle(Pens.White, umabanRect);
             Font f = new Font("MS Gothic", 10, FontStyle.Bold); // 馬番用フォント
-            TextFormatFlags flags = TextFormatFlags.Default;
-            flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
+            TextFormatFlags flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter;
             TextRenderer.DrawText(e.Graphics, 
                 this.Uma.Umaban.ToString(), 
                 f, 
@@ -127,7 +125,7 @@ namespace OddsTrendVisualizer
                 }
                 else if (CurrentApp.GraphKind == GraphKind.Percentage)
                 {
-                    var diff = uma.PercentageDiff; // プラスはが上昇している＝人気の上昇
+                    var diff = uma.PercentageDiff; // プラスは支持率が上昇している＝人気の上昇
                     lblDiff.Text = diff.ToString("+#0.0;-#0.0");
                     if (diff > 0.0)
                     {
@@ -147,7 +145,7 @@ namespace OddsTrendVisualizer
                     var diff = uma.NinkiDiff;
                     // The rank change prints without a plus sign, unlike the other two kinds.
                     lblDiff.Text = diff.ToString();
-                    if (diff > 00)
+                    if (diff > 0)
                     {
                         lblDiff.ForeColor = Color.LightBlue;
                     }
