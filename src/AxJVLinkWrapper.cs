@@ -68,7 +68,7 @@ namespace OddsTrendVisualizer
         {
             // The buffers are sized before the call even though JVRead fills them through out
             // parameters; the existing note says they must be refilled with zeros each time.
-            string recode = new string('\0', 110000); // 0埋めで確保しなおさないとダメ
+            string record = new string('\0', 110000); // 0埋めで確保しなおさないとダメ
             string filename = new string('\0', 256);
 
             const int myBuffSize = 110000;
@@ -80,13 +80,13 @@ namespace OddsTrendVisualizer
             while(true)
             {
                 // JVRead
-                ret = m_JVLink.JVRead(out recode, out buffSize, out filename);
+                ret = m_JVLink.JVRead(out record, out buffSize, out filename);
 
                 // A positive return means a record was read, so the buffer text is returned as is.
                 if(ret > 0)
                 {
                     // 正常な時にはJVREADの戻り値が返りますのでそのまま出力します
-                    return recode;
+                    return record;
                 }
                 else
                 {
