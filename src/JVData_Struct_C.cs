@@ -19,8 +19,6 @@ namespace OddsTrendVisualizer
         public class CJV_SE_RACE_UMA
         {
             public string DataKubun;
-            /// <summary>レースID（YYYYMMDDJJKKHHRR）</summary>
-            public string RaceID;
             public string Wakuban;
             public string Umaban;
             public string KettoNum;
@@ -37,7 +35,6 @@ namespace OddsTrendVisualizer
             {
                 byte[] bytes = Common.SJIS.GetBytes(buff);
                 this.DataKubun = MidB(bytes, 3, 1);
-                this.RaceID = MidB(bytes, 12, 16);
                 this.Wakuban = MidB(bytes, 28, 1);
                 this.Umaban = MidB(bytes, 29, 2);
                 this.KettoNum = MidB(bytes, 31, 10);
@@ -95,7 +92,6 @@ namespace OddsTrendVisualizer
         /// </summary>
         public class ODDS_TANSYO_INFO
         {
-            public string Umaban;
             public string Odds;
             public string Ninki;
         }
@@ -123,7 +119,6 @@ namespace OddsTrendVisualizer
                     int start = 44 + 8 * i;
                     this.OddsTansyoInfo[i] = new ODDS_TANSYO_INFO
                     {
-                        Umaban = MidB(bytes, start, 2),
                         Odds = MidB(bytes, start + 2, 4),
                         Ninki = MidB(bytes, start + 6, 2),
                     };
